@@ -1,0 +1,8 @@
+using midaTra.PluginInfrastructure.Contracts.Bases;
+
+namespace midaTra.PluginInfrastructure.Contracts
+{
+    public class PluginFinalizeReponse : PluginContractReponseBase
+    {
+    }
+}

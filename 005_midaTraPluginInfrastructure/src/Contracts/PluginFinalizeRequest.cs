@@ -1,0 +1,6 @@
+namespace midaTra.PluginInfrastructure.Contracts
+{
+    public class PluginFinalizeRequest
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace midaTra.PluginInfrastructure.Contracts
+{
+    public class PluginPropertyGetRequest
+    {
+        public string PropertyName { get; set; }
+    }
+}
