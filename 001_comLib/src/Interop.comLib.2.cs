@@ -454,5 +454,71 @@ namespace comLib {
                     [InAttribute()]
                     [MarshalAs(UnmanagedType.Struct)]
                     ref object pVal);
+        
+        [DispIdAttribute(50)]
+        object devices {
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+        }
+        
+        [DispIdAttribute(67)]
+        object version {
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+        }
+        
+        [DispIdAttribute(73)]
+        object isPlatformSupported {
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+        }
+        
+        [DispIdAttribute(74)]
+        object isFlatbedSupported {
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+        }
+        
+        [DispIdAttribute(75)]
+        object isFeederSupported {
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+        }
+        
+        [DispIdAttribute(76)]
+        object isDuplexSupported {
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+        }
+        
+        [DispIdAttribute(77)]
+        object selectedIndex {
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+        }
+        
+        [DispIdAttribute(78)]
+        object images {
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+        }
+        
+        [DispIdAttribute(79)]
+        object deviceCount {
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+        }
+        
+        [DispIdAttribute(80)]
+        object imageCount {
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+        }
+        
+        [DispIdAttribute(84)]
+        object fitZoom {
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+        }
     }
 }

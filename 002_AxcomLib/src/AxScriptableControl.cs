@@ -657,15 +657,26 @@ namespace AxcomLib
         ///</summary>
         public virtual object get_pixelType()
         {
-            // Written as a get_ method rather than a property. It only reads the control's
-            // pixelType; this wrapper offers no way to set it. Every get_ method below reads one
-            // control value in the same way and returns it as object.
+            // Written as a get_ method rather than a property; set_pixelType below writes it. Every
+            // get_ method below reads one control value in the same way and returns it as object.
             if ((this.ocx == null))
             {
                 throw new AxHost.InvalidActiveXStateException("get_pixelType", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.pixelType;
+            object result = this.ocx.get_pixelType();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the image pixel type.
+        ///</summary>
+        public virtual void set_pixelType(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_pixelType", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_pixelType(ref pVal);
         }
         
         /// <summary>
@@ -677,8 +688,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_resolution", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.resolution;
+            object result = this.ocx.get_resolution();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the image resolution.
+        ///</summary>
+        public virtual void set_resolution(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_resolution", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_resolution(ref pVal);
         }
         
         /// <summary>
@@ -690,8 +713,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_zoomTool", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.zoomTool;
+            object result = this.ocx.get_zoomTool();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the state of zoom tool (enabled/disabled).
+        ///</summary>
+        public virtual void set_zoomTool(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_zoomTool", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_zoomTool(ref pVal);
         }
         
         /// <summary>
@@ -703,8 +738,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_zoom", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.zoom;
+            object result = this.ocx.get_zoom();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the zoom percentage of the current image.
+        ///</summary>
+        public virtual void set_zoom(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_zoom", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_zoom(ref pVal);
         }
         
         /// <summary>
@@ -716,8 +763,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_panTool", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.panTool;
+            object result = this.ocx.get_panTool();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the state of pan tool (enabled/disabled).
+        ///</summary>
+        public virtual void set_panTool(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_panTool", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_panTool(ref pVal);
         }
         
         /// <summary>
@@ -729,8 +788,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_driverModel", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.driverModel;
+            object result = this.ocx.get_driverModel();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the device driver model being used.
+        ///</summary>
+        public virtual void set_driverModel(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_driverModel", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_driverModel(ref pVal);
         }
         
         /// <summary>
@@ -742,7 +813,7 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_showDeviceUI", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.showDeviceUI;
+            object result = this.ocx.get_showDeviceUI();
             return result;
         }
         
@@ -756,7 +827,7 @@ namespace AxcomLib
                 throw new AxHost.InvalidActiveXStateException("get_selectedImageIndex", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             // Reads selectedImageIndex, which is separate from the selectedIndex property above.
-            object result = this.ocx.selectedImageIndex;
+            object result = this.ocx.get_selectedImageIndex();
             return result;
         }
         
@@ -769,7 +840,7 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_device", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.device;
+            object result = this.ocx.get_device();
             return result;
         }
         
@@ -783,8 +854,20 @@ namespace AxcomLib
                 throw new AxHost.InvalidActiveXStateException("get_deviceIndex", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             // Returns the device's index. get_device returns its name.
-            object result = this.ocx.deviceIndex;
+            object result = this.ocx.get_deviceIndex();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the index of the selected imaging device.
+        ///</summary>
+        public virtual void set_deviceIndex(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_deviceIndex", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_deviceIndex(ref pVal);
         }
         
         /// <summary>
@@ -796,8 +879,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_cropTool", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.cropTool;
+            object result = this.ocx.get_cropTool();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the state of the crop tool (enabled/disabled).
+        ///</summary>
+        public virtual void set_cropTool(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_cropTool", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_cropTool(ref pVal);
         }
         
         /// <summary>
@@ -809,8 +904,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_paperSource", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.paperSource;
+            object result = this.ocx.get_paperSource();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the paper source.
+        ///</summary>
+        public virtual void set_paperSource(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_paperSource", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_paperSource(ref pVal);
         }
         
         /// <summary>
@@ -822,8 +929,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_imageQuality", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.imageQuality;
+            object result = this.ocx.get_imageQuality();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the image quality.
+        ///</summary>
+        public virtual void set_imageQuality(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_imageQuality", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_imageQuality(ref pVal);
         }
         
         /// <summary>
@@ -835,8 +954,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_contrast", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.contrast;
+            object result = this.ocx.get_contrast();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the image contrast.
+        ///</summary>
+        public virtual void set_contrast(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_contrast", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_contrast(ref pVal);
         }
         
         /// <summary>
@@ -848,7 +979,7 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_autoPosition", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.autoPosition;
+            object result = this.ocx.get_autoPosition();
             return result;
         }
         
@@ -861,8 +992,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_autoCompress", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.autoCompress;
+            object result = this.ocx.get_autoCompress();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set whether the image compression is turned on.
+        ///</summary>
+        public virtual void set_autoCompress(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_autoCompress", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_autoCompress(ref pVal);
         }
         
         /// <summary>
@@ -874,7 +1017,7 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_autoCompressionLevel", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.autoCompressionLevel;
+            object result = this.ocx.get_autoCompressionLevel();
             return result;
         }
         
@@ -887,8 +1030,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_autoCompressInBackground", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.autoCompressInBackground;
+            object result = this.ocx.get_autoCompressInBackground();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set whether to run the image compression in the background or not.
+        ///</summary>
+        public virtual void set_autoCompressInBackground(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_autoCompressInBackground", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_autoCompressInBackground(ref pVal);
         }
         
         /// <summary>
@@ -900,8 +1055,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_autoPause", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.autoPause;
+            object result = this.ocx.get_autoPause();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set whether the device pauses automatically.
+        ///</summary>
+        public virtual void set_autoPause(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_autoPause", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_autoPause(ref pVal);
         }
         
         /// <summary>
@@ -913,8 +1080,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_pageWidth", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.pageWidth;
+            object result = this.ocx.get_pageWidth();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the page width.
+        ///</summary>
+        public virtual void set_pageWidth(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_pageWidth", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_pageWidth(ref pVal);
         }
         
         /// <summary>
@@ -926,8 +1105,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_pageHeight", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.pageHeight;
+            object result = this.ocx.get_pageHeight();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the page height.
+        ///</summary>
+        public virtual void set_pageHeight(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_pageHeight", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_pageHeight(ref pVal);
         }
         
         /// <summary>
@@ -939,9 +1130,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_uploadRetryCount", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            // The retry count is only read here; this wrapper offers no way to change it.
-            object result = this.ocx.uploadRetryCount;
+            object result = this.ocx.get_uploadRetryCount();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the number of times to retry the upload.
+        ///</summary>
+        public virtual void set_uploadRetryCount(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_uploadRetryCount", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_uploadRetryCount(ref pVal);
         }
         
         /// <summary>
@@ -953,8 +1155,20 @@ namespace AxcomLib
             {
                 throw new AxHost.InvalidActiveXStateException("get_thumbnailSize", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object result = this.ocx.thumbnailSize;
+            object result = this.ocx.get_thumbnailSize();
             return result;
+        }
+        
+        /// <summary>
+        ///Method to set the thumbnail size.
+        ///</summary>
+        public virtual void set_thumbnailSize(ref object pVal)
+        {
+            if ((this.ocx == null))
+            {
+                throw new AxHost.InvalidActiveXStateException("set_thumbnailSize", AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.set_thumbnailSize(ref pVal);
         }
         
         protected override void CreateSink()

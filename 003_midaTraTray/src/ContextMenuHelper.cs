@@ -95,7 +95,7 @@ namespace midaTra.Tray
 
         /// <summary>
         /// Must run before ToggleMenuItem, which reads Menu. Items are added in this order: start,
-        /// stop, restart, separator, exit.
+        /// stop, restart, history, separator, exit.
         /// </summary>
         public ContextMenuStrip Create()
         {
@@ -104,6 +104,7 @@ namespace midaTra.Tray
             AddMenuItem(ref miStart, MenuItemNameStart, LocalizationManager.GetMessage("CaptionButtonStart"), new EventHandler(Start_Click), Properties.Resources.Start);
             AddMenuItem(ref miSop, MenuItemNameStop, LocalizationManager.GetMessage("CaptionButtonStop"), new EventHandler(Stop_Click), Properties.Resources.Stop);
             AddMenuItem(ref miRestart, MenuItemNameRestart, LocalizationManager.GetMessage("CaptionButtonRestart"), new EventHandler(Restart_Click), Properties.Resources.Restart);
+            AddMenuItem(ref miHistory, MenuItemNameHistory, LocalizationManager.GetMessage("CaptionButtonHistory"), new EventHandler(History_Click), Properties.Resources.History);
             AddSeparator();
             AddMenuItem(ref miExit, MenuItemNameExit, LocalizationManager.GetMessage("CaptionButtonExit"), new EventHandler(Exit_Click), Properties.Resources.Exit);
 

@@ -73,7 +73,7 @@ namespace midaTra.Plugins.AntiPaper
         /// </summary>
         public override PluginInitializeResponse Initialize(PluginInitializeRequest request)
         {
-            return StandardWrapper(() =>
+            return StandardWrapper<PluginInitializeResponse>(() =>
             {
                 // In the GetParameter calls, false marks an optional parameter and true a required
                 // one. For optional values, Found records whether the host sent the value, and it
@@ -180,7 +180,7 @@ namespace midaTra.Plugins.AntiPaper
         /// <returns>dönüş değeri ve hata kodu</returns>
         public override PluginMethodCallResponse CallMethod(PluginMethodCallRequst request)
         {
-            return StandardWrapper(() =>
+            return StandardWrapper<PluginMethodCallResponse>(() =>
             {
                 // This plugin exposes no callable methods. Every CallMethod request is rejected.
                 ThrowRequestNotAllowedException();
@@ -194,7 +194,7 @@ namespace midaTra.Plugins.AntiPaper
         /// <returns>eğer hata kodu varsa değiştirilemedi, null ise değiştirildi</returns>
         public override PluginPropertySetResponse SetProperty(PluginPropertySetRequest request)
         {
-            return StandardWrapper(() =>
+            return StandardWrapper<PluginPropertySetResponse>(() =>
             {
                 // No properties can be set. Every SetProperty request is rejected.
                 ThrowRequestNotAllowedException();
@@ -208,7 +208,7 @@ namespace midaTra.Plugins.AntiPaper
         /// <returns>değer ve hata kodu</returns>
         public override PluginPropertyGetResponse GetProperty(PluginPropertyGetRequest request)
         {
-            return StandardWrapper(() =>
+            return StandardWrapper<PluginPropertyGetResponse>(() =>
             {
                 // No properties can be read. Every GetProperty request is rejected.
                 ThrowRequestNotAllowedException();
@@ -222,7 +222,7 @@ namespace midaTra.Plugins.AntiPaper
         /// <returns>eğer hata kodu varsa dinlemeye alınamadı, null ise dinlemeye alındı.</returns>
         public override PluginEventSubscribeResponse SubscribeOnEvent(PluginEventSubscribeRequest request)
         {
-            return StandardWrapper(() =>
+            return StandardWrapper<PluginEventSubscribeResponse>(() =>
             {
                 if (request.EventName == "OnSaveDefaultScanningParameters")
                 {
@@ -257,7 +257,7 @@ namespace midaTra.Plugins.AntiPaper
         /// <returns>eğer bir hata kodu varsa olaydan çıkılamadı, null ise olaydan çıkıldı</returns>
         public override PluginEventUnsubscribeResponse UnsubscribeFromEvent(PluginEventUnsubscribeRequest request)
         {
-            return StandardWrapper(() =>
+            return StandardWrapper<PluginEventUnsubscribeResponse>(() =>
             {
                 if (request.EventName == "OnSaveDefaultScanningParameters")
                 {
@@ -284,7 +284,7 @@ namespace midaTra.Plugins.AntiPaper
         /// </summary>
         public override PluginFinalizeReponse Finalize(PluginFinalizeRequest request)
         {
-            return StandardWrapper(() =>
+            return StandardWrapper<PluginFinalizeReponse>(() =>
             {
                 Dispose(true);
             });

@@ -41,6 +41,10 @@ namespace midaTra.PluginInfrastructure.Bases
         /// the PluginInitialize is called).
         /// </summary>
         private const string ERROR_REQUEST_NOT_ALLOWED = "ErrorRequestNotAllowed";
+        /// <summary>
+        /// The plugin has no event of the requested name.
+        /// </summary>
+        private const string ERROR_NO_SUCH_TYPE_OF_EVENT = "ErrorNoSuchTypeOfEvent";
 
         #endregion
 
@@ -253,6 +257,11 @@ namespace midaTra.PluginInfrastructure.Bases
         protected void ThrowRequestNotAllowedException()
         {
             throw new PluginException(GetMessage(ERROR_REQUEST_NOT_ALLOWED));
+        }
+
+        protected void ThrowNoSuchTypeOfEventException()
+        {
+            throw new PluginException(GetMessage(ERROR_NO_SUCH_TYPE_OF_EVENT));
         }
 
         private string GetMessage(string key)

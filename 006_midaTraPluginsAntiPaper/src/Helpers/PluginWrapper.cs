@@ -80,7 +80,7 @@ namespace midaTra.Plugins.AntiPaper.Helpers
 
         public string GetVersion()
         {
-            return Plugin.version;
+            return (string)Plugin.version;
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace midaTra.Plugins.AntiPaper.Helpers
         /// </summary>
         public int GetPaperSource()
         {
-            object paperSource = Plugin.paperSource;
+            object paperSource = Plugin.get_paperSource();
 
             if (paperSource.GetType() == typeof(IntPtr))
                 return ((IntPtr)paperSource).ToInt32();
@@ -98,27 +98,27 @@ namespace midaTra.Plugins.AntiPaper.Helpers
 
         public double GetZoom()
         {
-            return Plugin.zoom;
+            return (double)Plugin.get_zoom();
         }
 
         public bool GetPanTool()
         {
-            return Plugin.panTool;
+            return (bool)Plugin.get_panTool();
         }
 
         public bool GetCropTool()
         {
-            return Plugin.cropTool;
+            return (bool)Plugin.get_cropTool();
         }
 
         public bool GetZoomTool()
         {
-            return Plugin.zoomTool;
+            return (bool)Plugin.get_zoomTool();
         }
 
         public double GetFitZoom()
         {
-            return Plugin.fitZoom;
+            return (double)Plugin.fitZoom;
         }
 
         public int GetImageCount()
@@ -147,27 +147,27 @@ namespace midaTra.Plugins.AntiPaper.Helpers
 
         public bool GetAutoCompress()
         {
-            return Plugin.autoCompress;
+            return (bool)Plugin.get_autoCompress();
         }
 
         public bool GetBackgroundCompression()
         {
-            return Plugin.autoCompressInBackground;
+            return (bool)Plugin.get_autoCompressInBackground();
         }
 
         public bool GetAutoPause()
         {
-            return Plugin.autoPause;
+            return (bool)Plugin.get_autoPause();
         }
 
         public int GetThumbnailSize()
         {
-            return Plugin.thumbnailSize;
+            return (int)Plugin.get_thumbnailSize();
         }
 
         public int GetUploadRetryCount()
         {
-            return Plugin.uploadRetryCount;
+            return (int)Plugin.get_uploadRetryCount();
         }
 
         /// <summary>
@@ -204,9 +204,9 @@ namespace midaTra.Plugins.AntiPaper.Helpers
         {
             var paperSources = new List<EnumInfo>();
 
-            bool isFlatbedSupported = (this.Plugin.isFlatbedSupported);
-            bool isFeederSupported = (this.Plugin.isFeederSupported);
-            bool isDuplexSupported = (this.Plugin.isDuplexSupported);
+            bool isFlatbedSupported = (bool)(this.Plugin.isFlatbedSupported);
+            bool isFeederSupported = (bool)(this.Plugin.isFeederSupported);
+            bool isDuplexSupported = (bool)(this.Plugin.isDuplexSupported);
 
             if (isFlatbedSupported)
                 paperSources.Add(new EnumInfo(PaperSourceTypes.Flatbed));
@@ -220,6 +220,117 @@ namespace midaTra.Plugins.AntiPaper.Helpers
             }
 
             return paperSources;
+        }
+        #endregion
+
+        #region Setters
+
+        public void SetAutoCompress(bool autoCompress)
+        {
+            object vcl_param = (object) autoCompress; 
+            Plugin.set_autoCompress(ref vcl_param);
+        }
+
+        public void SetAutoCompressInBackground(bool autoCompressInBackground)
+        {
+            object vcl_param = (object) autoCompressInBackground; 
+            Plugin.set_autoCompressInBackground(ref vcl_param);
+        }
+
+        public void SetAutoPause(bool autoPause)
+        {
+            object vcl_param = (object) autoPause; 
+            Plugin.set_autoPause(ref vcl_param);
+        }
+
+        public void SetThumbnailSize(int thumbnailSize)
+        {
+            object vcl_param = (object) thumbnailSize; 
+            Plugin.set_thumbnailSize(ref vcl_param);
+        }
+
+        public void SetImageQuality(int imageQuality)
+        {
+            object vcl_param = (object) imageQuality; 
+            Plugin.set_imageQuality(ref vcl_param);
+        }
+
+        public void SetUploadRetryCount(int uploadRetryCount)
+        {
+            object vcl_param = (object) uploadRetryCount; 
+            Plugin.set_uploadRetryCount(ref vcl_param);
+        }
+
+        public void SetZoom(double zoom)
+        {
+            object vcl_param = (object) zoom; 
+            Plugin.set_zoom(ref vcl_param);
+        }
+
+        public void SetPixelType(int pixelType)
+        {
+            object vcl_param = (object) pixelType; 
+            Plugin.set_pixelType(ref vcl_param);
+        }
+
+        public void SetResolution(int resolution)
+        {
+            object vcl_param = (object) resolution; 
+            Plugin.set_resolution(ref vcl_param);
+        }
+
+        public void SetPageWidth(double pageWidth)
+        {
+            object vcl_param = (object) pageWidth; 
+            Plugin.set_pageWidth(ref vcl_param);
+        }
+
+        public void SetPageHeigth(double pageHeight)
+        {
+            object vcl_param = (object) pageHeight; 
+            Plugin.set_pageHeight(ref vcl_param);
+        }
+
+        public void SetContrast(int contrast)
+        {
+            object vcl_param = (object) contrast; 
+            Plugin.set_contrast(ref vcl_param);
+        }
+
+        public void SetPaperSource(int paperSource)
+        {
+            object vcl_param = (object) paperSource; 
+            Plugin.set_paperSource(ref vcl_param);
+        }
+
+        public void SetZoomTool(bool zoomTool)
+        {
+            object vcl_param = (object) zoomTool; 
+            Plugin.set_zoomTool(ref vcl_param);
+        }
+
+        public void SetPanTool(bool panTool)
+        {
+            object vcl_param = (object) panTool; 
+            Plugin.set_panTool(ref vcl_param);
+        }
+
+        public void SetCropTool(bool cropTool)
+        {
+            object vcl_param = (object) cropTool; 
+            Plugin.set_cropTool(ref vcl_param);
+        }
+
+        public void SetDriverModel(int driverModel)
+        {
+            object vcl_param = (object) driverModel; 
+            Plugin.set_driverModel(ref vcl_param);
+        }
+
+        public void SetDeviceIndex(int deviceIndex)
+        {
+            object vcl_param = (object) deviceIndex; 
+            Plugin.set_deviceIndex(ref vcl_param);
         }
         #endregion
 
@@ -238,7 +349,7 @@ namespace midaTra.Plugins.AntiPaper.Helpers
         {
             var resultInfo = new DeviceCapabilityInfo();
 
-            var capabilities = Plugin.getDeviceResolutions();
+            var capabilities = (string)Plugin.getDeviceResolutions();
 
             try
             {

@@ -178,6 +178,7 @@ namespace midaTra.Core.Helpers
                 localizationDictionary.Add("ErrorRequiredParameterNotPassed", LocalizationManager.GetMessage("ErrorRequiredParameterNotPassed"));
                 localizationDictionary.Add("ErrorParameterParsingFailed", LocalizationManager.GetMessage("ErrorParameterParsingFailed"));
                 localizationDictionary.Add("ErrorRequestNotAllowed", LocalizationManager.GetMessage("ErrorRequestNotAllowed"));
+                localizationDictionary.Add("ErrorNoSuchTypeOfEvent", LocalizationManager.GetMessage("ErrorNoSuchTypeOfEvent"));
 
                 pluginContainer.Constructor(localizationDictionary, OperationLogger.LogError);
 

@@ -16,7 +16,7 @@ namespace midaTra.Core.Security
         /// <summary>
         /// Stored Base64-encoded; GetCertificate decodes it to UTF-8 text before use.
         /// </summary>
-        private string _certificatePassword = "BASE64_CERTIFICATE_PASSWORD_PLACEHOLDER";
+        private string _certificatePassword = "YjMxZGQxODRjNzkyMWYxZDE1OGUxMGRm";
 
         /// <summary>
         /// Installs certificates in users trusted root

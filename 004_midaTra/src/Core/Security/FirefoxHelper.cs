@@ -13,7 +13,7 @@ namespace midaTra.Core.Security
         /// install and uninstall, so any change here must be exact or existing entries are no
         /// longer recognized.
         /// </summary>
-        private string _firefoxCertificate = "localhost:3030\tOID.2.16.840.1.101.3.4.2.1\t0D:FC:FA:8F:BE:97:95:0B:09:5A:29:7D:1E:C7:C8:43:EE:F4:7D:37:97:8C:B8:9B:7B:01:76:F0:96:A8:C3:B6\tU\tAAAAAAAAAAAAAAAQAAAAFh+vflDASfi2RUy08HWjP/8wFDESMBAGA1UEAwwJbG9jYWxob3N0 ";
+        private string _firefoxCertificate = "localhost:3030\tOID.2.16.840.1.101.3.4.2.1\t7F:3C:2D:0D:C7:7D:2B:F9:37:42:34:44:50:D2:4E:2E:A3:FE:05:82:25:B8:13:DB:6B:7B:D3:FB:61:FE:80:D7\tU\tAAAAAAAAAAAAAAAQAAAAFgEYiZ+4SMUVmws/3GGBkIkwFDESMBAGA1UEAwwJbG9jYWxob3N0 ";
 
         public bool InstallCertificateToFirefox()
         {

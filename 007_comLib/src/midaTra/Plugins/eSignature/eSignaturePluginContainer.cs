@@ -93,7 +93,7 @@ namespace midaTra.Plugins.eSignature
 
         public override PluginInitializeResponse Initialize(PluginInitializeRequest request)
         {
-            var response = StandardWrapper(() =>
+            var response = StandardWrapper<PluginInitializeResponse>(() =>
             {
                 try
                 {
@@ -180,7 +180,7 @@ namespace midaTra.Plugins.eSignature
 
         public override PluginMethodCallResponse CallMethod(PluginMethodCallRequst request)
         {
-            var response = StandardWrapper(() =>
+            var response = StandardWrapper<PluginMethodCallResponse>(() =>
                 {
                     object result = null;
                     try
@@ -307,7 +307,7 @@ namespace midaTra.Plugins.eSignature
 
         public override PluginPropertySetResponse SetProperty(PluginPropertySetRequest request)
         {
-            var response = StandardWrapper(() =>
+            var response = StandardWrapper<PluginPropertySetResponse>(() =>
             {
                 try
                 {
@@ -331,7 +331,7 @@ namespace midaTra.Plugins.eSignature
 
         public override PluginPropertyGetResponse GetProperty(PluginPropertyGetRequest request)
         {
-            var response = StandardWrapper(() =>
+            var response = StandardWrapper<PluginPropertyGetResponse>(() =>
             {
                 object result = null;
 
@@ -373,7 +373,7 @@ namespace midaTra.Plugins.eSignature
 
         public override PluginEventSubscribeResponse SubscribeOnEvent(PluginEventSubscribeRequest request)
         {
-            var response = StandardWrapper(() =>
+            var response = StandardWrapper<PluginEventSubscribeResponse>(() =>
             {
                 switch (request.EventName)
                 {
@@ -402,7 +402,7 @@ namespace midaTra.Plugins.eSignature
 
         public override PluginEventUnsubscribeResponse UnsubscribeFromEvent(PluginEventUnsubscribeRequest request)
         {
-            var response = StandardWrapper(() =>
+            var response = StandardWrapper<PluginEventUnsubscribeResponse>(() =>
             {
 
                 switch (request.EventName)
@@ -432,7 +432,7 @@ namespace midaTra.Plugins.eSignature
 
         public override PluginFinalizeReponse Finalize(PluginFinalizeRequest request)
         {
-            var response = StandardWrapper(() =>
+            var response = StandardWrapper<PluginFinalizeReponse>(() =>
                 {
                     this.CleanUp();
                 });
