@@ -177,8 +177,9 @@ namespace midaTra.Tray
         }
         
         /// <summary>
-        /// GetCurrentParent returns the owning strip. Invoke fails before that strip has a handle,
-        /// so in that case the change is deferred to HandleCreated.
+        /// Owner is the owning strip; GetCurrentParent stays null until the menu is first shown.
+        /// Invoke fails before that strip has a handle, so in that case the change is deferred to
+        /// HandleCreated.
         /// </summary>
         void ChangeMenuItemText(ToolStripMenuItem menuItem, string text)
         {
@@ -186,13 +187,13 @@ namespace midaTra.Tray
             {
                 // Check if we need to invoke the methods from main thread or not
 
-                if (menuItem.GetCurrentParent().InvokeRequired)
+                if (menuItem.Owner.InvokeRequired)
                 {
-                    if (menuItem.GetCurrentParent().IsHandleCreated)
-                        menuItem.GetCurrentParent().Invoke(new MethodInvoker(delegate { InvokeTextChange(menuItem, text); }));
+                    if (menuItem.Owner.IsHandleCreated)
+                        menuItem.Owner.Invoke(new MethodInvoker(delegate { InvokeTextChange(menuItem, text); }));
                     else
                     {
-                        menuItem.GetCurrentParent().HandleCreated += delegate
+                        menuItem.Owner.HandleCreated += delegate
                         {
                             InvokeTextChange(menuItem, text);
                         };

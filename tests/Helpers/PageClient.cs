@@ -79,6 +79,23 @@ namespace midaTra.Tests.Helpers
             return reply;
         }
 
+        /// <summary>
+        /// Sends the requests one after another without waiting, as a page that subscribes right
+        /// after it initializes, and returns their replies in order.
+        /// </summary>
+        public JObject[] SendAll(params JObject[] requests)
+        {
+            foreach (var request in requests)
+                socket.Send(request.ToString(Formatting.None));
+            var received = new JObject[requests.Length];
+            for (var i = 0; i < requests.Length; i++)
+            {
+                Assert.True(replies.TryTake(out received[i], 10000), "no reply to " + requests[i]);
+                Assert.Equal(requests[i].Value<string>("RequestId"), received[i].Value<string>("RequestId"));
+            }
+            return received;
+        }
+
         public JObject NextEvent(int timeoutMilliseconds = 10000)
         {
             JObject pushed;

@@ -239,6 +239,9 @@ namespace midaTra.Core
         {
             if (ServerListener != null)
             {
+                // The lock keeps OnOpen and OnClose from changing the dictionary while it is
+                // enumerated here.
+                lock (lockObject)
                 if (ComponentCallHandlers != null)
                 {
                     // Keys are copied first so the dictionary is not enumerated while handlers are
