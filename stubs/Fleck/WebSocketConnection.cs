@@ -18,10 +18,6 @@ namespace Fleck
         private WebSocketConnection(Behavior behavior)
         {
             _behavior = behavior;
-            OnOpen = () => { };
-            OnClose = () => { };
-            OnMessage = message => { };
-            OnError = exception => { };
         }
 
         public Action OnOpen { get; set; }

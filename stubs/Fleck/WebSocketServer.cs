@@ -7,7 +7,7 @@ using Fleck.Interfaces;
 
 namespace Fleck
 {
-    public class WebSocketServer : IDisposable
+    public class WebSocketServer
     {
         private readonly string _location;
         private WebSocketSharp.Server.WebSocketServer _server;
@@ -36,11 +36,6 @@ namespace Fleck
             if (_server != null)
                 _server.Stop();
             _server = null;
-        }
-
-        public void Dispose()
-        {
-            Stop();
         }
     }
 }
