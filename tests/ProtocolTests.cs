@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using midaTra.Core.Helpers;
 using midaTra.PluginInfrastructure.Helpers;
 using midaTra.Tests.Helpers;
+using midaTra.Tray.OperationLoggers;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -57,6 +59,7 @@ namespace midaTra.Tests
                 {
                     ReplyAssert.Failed(page.Send(PageClient.Request("Initialize", null, language: "de")), "Der Name des Plug-ins fehlt.");
                     ReplyAssert.Failed(page.Send(PageClient.Request("Initialize", "OpenDocuments", language: "zz")), "The localization file was not found.");
+                    ReplyAssert.Failed(page.Send(PageClient.Request("Initialize", "OpenDocuments", language: "repeated")), "The localization file is not formatted properly.");
                     ReplyAssert.Failed(page.Send(PageClient.Request("Initialize", null)), "Der Name des Plug-ins fehlt.");
                 }
                 finally
@@ -101,6 +104,35 @@ namespace midaTra.Tests
 
                 ReplyAssert.Succeeded(page.Send(PageClient.Request("Finalize", "TestPlugin")));
                 Assert.True(page.Closed.Wait(10000));
+            }
+        }
+
+        [Fact]
+        public void InitializeAgainReplacesAPluginThatIsNoLongerInitialized()
+        {
+            using (var page = new PageClient())
+            {
+                ReplyAssert.Succeeded(page.Send(PageClient.Request("Initialize", "TestPlugin")));
+                TestPluginContainer.Disposed = false;
+                ReplyAssert.Succeeded(page.Send(PageClient.Request("Initialize", "TestPlugin", parameters: new { a = 1 })));
+                Assert.True(TestPluginContainer.Disposed);
+                Assert.Equal("hi", page.Send(PageClient.Request("Call", "TestPlugin", "Echo", new { text = "hi" }, "InvokeMethod")).Value<string>("ResultItem"));
+            }
+        }
+
+        /// <summary>
+        /// A page's connection closes on Finalize; the handler itself takes a new plugin after it.
+        /// </summary>
+        [Fact]
+        public void EachFinalizeDisposesThePluginThatInitializeStored()
+        {
+            var handler = new ComponentCallHandler(new LocalFileSystemOperationLogger());
+            for (var i = 0; i < 2; i++)
+            {
+                Assert.True(handler.ProcessRequest(ComponentCallHandler.ParseRequest(PageClient.Request("Initialize", "TestPlugin", parameters: new { a = 1 }).ToString())).IsSuccess);
+                TestPluginContainer.Disposed = false;
+                Assert.True(handler.ProcessRequest(ComponentCallHandler.ParseRequest(PageClient.Request("Finalize", "TestPlugin").ToString())).IsSuccess);
+                Assert.True(TestPluginContainer.Disposed);
             }
         }
 

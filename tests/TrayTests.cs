@@ -158,6 +158,10 @@ namespace midaTra.Tests
             Assert.Equal(100, messages.GetMessages().Count);
             Assert.EndsWith("] message 101", messages.GetMessages().First());
             Assert.EndsWith("] message 2", messages.GetMessages().Last());
+
+            var read = messages.GetMessages();
+            messages.LogMessage("message 102");
+            Assert.EndsWith("] message 101", read.First());
         }
     }
 }

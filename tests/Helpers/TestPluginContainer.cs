@@ -17,9 +17,13 @@ namespace midaTra.Tests.Helpers
 
         public override bool IsInitialized { get { return initialized; } }
 
+        /// <summary>
+        /// Without parameters it stays uninitialized, as a plugin whose startup goes on after
+        /// Initialize returns.
+        /// </summary>
         public override PluginInitializeResponse Initialize(PluginInitializeRequest request)
         {
-            initialized = true;
+            initialized = request.InitializeParameters.Count > 0;
             return new PluginInitializeResponse { ResultItem = request.InitializeParameters.Count };
         }
 

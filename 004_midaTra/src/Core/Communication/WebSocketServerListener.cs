@@ -138,7 +138,7 @@ namespace midaTra.Core.Communication
 
                 if (!wsPortSetting.IsSuccess && !wssPortSetting.IsSuccess)
                 {
-                    var errorMessage = wsPortSetting.IsSuccess ? wsPortSetting.ErrorMessage : wssPortSetting.ErrorMessage;
+                    var errorMessage = !wsPortSetting.IsSuccess ? wsPortSetting.ErrorMessage : wssPortSetting.ErrorMessage;
                     ErrorViewer.ShowError(errorMessage);
                     return false;
                 }
@@ -192,6 +192,8 @@ namespace midaTra.Core.Communication
             catch (Exception exception)
             {
                 OperationLogger.LogError(string.Format(LocalizationManager.GetMessage(Constants.ERROR_LAUNCHING_SERVER), exception));
+                // A server that did start is stopped again, so its port is free for the next start.
+                CleanUp();
                 return false;
             }
 
@@ -212,7 +214,8 @@ namespace midaTra.Core.Communication
 
             if (connection == null)
             {
-                OnError(connectionId, new OperationException(LocalizationManager.GetMessage(Constants.ERROR_CONNECTION_NOT_FOUND)));
+                if (OnError != null)
+                    OnError(connectionId, new OperationException(LocalizationManager.GetMessage(Constants.ERROR_CONNECTION_NOT_FOUND)));
                 return;
             }
 
@@ -271,11 +274,11 @@ namespace midaTra.Core.Communication
             {
                 if (Connections != null)
                 {
-                    // Always closes index 0, the count snapshotted at the start times. This relies
-                    // on each Close removing the socket through Socket_OnClose.
-                    for (int count = Connections.Count, i = 0; i < count; i++)
+                    // Each socket is closed once from a copy of the list; a close completes later
+                    // and removes its socket through Socket_OnClose, once this lock is released.
+                    foreach (var connection in Connections.ToArray())
                     {
-                        Connections[0].Close();
+                        connection.Close();
                     }
                 }
             }

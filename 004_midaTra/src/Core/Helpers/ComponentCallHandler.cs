@@ -202,9 +202,19 @@ namespace midaTra.Core.Helpers
                     throw new OperationException(initializeResponse.ErrorMessage);
                 }
 
+                // A stored plugin that no longer reports itself initialized is detached and
+                // disposed before it is replaced.
+                if (InitializedPlugin != null)
+                {
+                    InitializedPlugin.PluginEvent -= OnEvent;
+                    InitializedPlugin.PluginUnInitialized -= new Action(Plugin_OnPluginUnInitialized);
+                    InitializedPlugin.Dispose();
+                }
+
                 // Assigned last, so any failure above leaves the previously stored plugin
-                // reference untouched.
+                // reference untouched. The new plugin is cleaned up by the next CleanUp.
                 InitializedPlugin = pluginContainer;
+                disposeStarted = false;
                 response.IsSuccess = true;
             }
             catch (OperationException opException)
@@ -246,9 +256,8 @@ namespace midaTra.Core.Helpers
                     throw new OperationException(finalizeResponse.ErrorMessage);
                 }
 
-                // CleanUp runs at most once per handler because of disposeStarted, so after one
-                // finalize a later initialize and finalize will not dispose the new plugin through
-                // this path.
+                // CleanUp runs once for each stored plugin: disposeStarted is reset when Initialize
+                // stores a new one.
                 this.CleanUp();
                 response.IsSuccess = true;
             }
@@ -453,8 +462,8 @@ namespace midaTra.Core.Helpers
 
         /// <summary>
         /// Guarded by disposeStarted so both Finalize and Dispose can call it without disposing
-        /// twice; handlers on both public events are removed so the host's subscribers are
-        /// released.
+        /// the same plugin twice; handlers on both public events are removed so the host's
+        /// subscribers are released.
         /// </summary>
         private void CleanUp()
         {

@@ -52,13 +52,13 @@ namespace midaTra.Core.Helpers
         }
 
         /// <summary>
-        /// Returns the inner list itself, not a copy, so reading it later happens outside the lock.
+        /// Returns a copy taken under the lock, so the caller can read it while others change the list.
         /// </summary>
         public List<T> ToList()
         {
             lock (m_lock)
             {
-                return m_list;
+                return new List<T>(m_list);
             }
         }
     }

@@ -20,9 +20,15 @@ namespace midaTra.Core.Helpers
             if (localizationFileStream != null)
             {
                 // A malformed file throws from Load. The exception reaches the caller, and the
-                // stream is then not disposed.
-                localizationFileXml.Load(localizationFileStream);
-                localizationFileStream.Dispose();
+                // stream is disposed either way.
+                try
+                {
+                    localizationFileXml.Load(localizationFileStream);
+                }
+                finally
+                {
+                    localizationFileStream.Dispose();
+                }
             }
             else
             {

@@ -68,17 +68,25 @@ namespace midaTra.PluginInfrastructure.Helpers
 
             var xmlMessages = messages[0];
 
-            if (xmlMessages.ChildNodes.Count > 0)
-            {
-                _messages = new Dictionary<string, string>();    
-            }
+            var newMessages = new Dictionary<string, string>();
 
-            // Each child element's name becomes a key and its text becomes the value. A duplicate
-            // element name makes Add throw.
+            // Each child element's name becomes a key and its text becomes the value. Comments are
+            // skipped; a repeated element name rejects the file and keeps the current table.
             foreach (XmlNode messageNode in xmlMessages.ChildNodes)
             {
-                _messages.Add(messageNode.Name, messageNode.InnerText);
+                if (messageNode.NodeType != XmlNodeType.Element)
+                    continue;
+
+                if (newMessages.ContainsKey(messageNode.Name))
+                {
+                    result.ErrorMessage = SettingManager.GetSettingSimple(Constants.ERROR_LOCALIZATION_FILE_FORMATTED_NOT_PROPERLY);
+                    return result;
+                }
+
+                newMessages.Add(messageNode.Name, messageNode.InnerText);
             }
+
+            _messages = newMessages;
 
             result.IsSuccess = true;
             _initialized = result.IsSuccess;
