@@ -58,7 +58,8 @@ namespace midaTra.Tests
             using (var page = new PageClient())
             {
                 foreach (var reply in page.SendAll(PageClient.Request("Initialize", "AntiPaper", parameters: AntiPaperParameters()),
-                                                   PageClient.Request("SubscribeOnEvent", "AntiPaper", "OnInitialized")))
+                                                   PageClient.Request("SubscribeOnEvent", "AntiPaper", "OnInitialized"),
+                                                   PageClient.Request("SubscribeOnEvent", "AntiPaper", "OnClose")))
                     ReplyAssert.Succeeded(reply);
 
                 var initialized = page.NextEvent()["ResultItem"];

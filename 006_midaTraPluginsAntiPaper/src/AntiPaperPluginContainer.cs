@@ -30,6 +30,11 @@ namespace midaTra.Plugins.AntiPaper
         /// </summary>
         private volatile bool StopMessageLoop = false;
         private frmScan frmScan;
+        /// <summary>
+        /// Set once the plugin thread has created the form, or has failed to. Subscriptions to the
+        /// form's events wait for it, so one sent right after Initialize finds the form.
+        /// </summary>
+        private readonly ManualResetEvent FormCreated = new ManualResetEvent(false);
         private Thread PluginThread;
         private bool IsSubscribedOnInitialized;
         private PluginLocalizationManager LocalizationManager;
@@ -228,11 +233,13 @@ namespace midaTra.Plugins.AntiPaper
                 {
                     // The handler is removed before it is added, so subscribing several times
                     // still leaves one handler. One save then raises the event only once.
+                    FormCreated.WaitOne();
                     frmScan.OnSaveDefaultScanningParameters -= new frmScan.SaveDefaultScanningParameters(frmScan_OnSaveDefaultScanningParameters);
                     frmScan.OnSaveDefaultScanningParameters += new frmScan.SaveDefaultScanningParameters(frmScan_OnSaveDefaultScanningParameters);
                 }
                 else if (request.EventName == "OnClose")
                 {
+                    FormCreated.WaitOne();
                     frmScan.OnExit += new frmScan.Exit(frmScan_OnExit);
                 }
                 else if (request.EventName == "OnInitialized")
@@ -261,10 +268,12 @@ namespace midaTra.Plugins.AntiPaper
             {
                 if (request.EventName == "OnSaveDefaultScanningParameters")
                 {
+                    FormCreated.WaitOne();
                     frmScan.OnSaveDefaultScanningParameters -= new frmScan.SaveDefaultScanningParameters(frmScan_OnSaveDefaultScanningParameters);
                 }
                 else if (request.EventName == "OnClose")
                 {
+                    FormCreated.WaitOne();
                     frmScan.OnExit -= new frmScan.Exit(frmScan_OnExit);
                 }
                 else if (request.EventName == "OnInitialized")
@@ -299,6 +308,7 @@ namespace midaTra.Plugins.AntiPaper
             try
             {
                 frmScan = new frmScan();
+                FormCreated.Set();
                 var result = frmScan.InitializeStartupParameters(defaultScanningParameters, pluginSettings, LocalizationManager, SupportedVersions, OnError);
 
                 // The result is reported whether or not startup succeeded. On failure, the form is
@@ -348,6 +358,10 @@ namespace midaTra.Plugins.AntiPaper
                 {
                     ErrorMessage = LocalizationManager.GetMessage("ERROR_SYSTEM_ERROR")
                 });
+            }
+            finally
+            {
+                FormCreated.Set();
             }
         }
 
@@ -457,7 +471,8 @@ namespace midaTra.Plugins.AntiPaper
                     }
                     catch (Exception)
                     {
-
+                        // The pump loop is released on a failed cleanup too.
+                        StopMessageLoop = true;
                     }
                 }
             }

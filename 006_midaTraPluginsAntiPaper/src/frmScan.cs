@@ -494,7 +494,7 @@ namespace midaTra.Plugins.AntiPaper
 				Plugin.SetResolution(resolution);
 				Plugin.SetPageWidth(pageWidth);
 				Plugin.SetPageHeigth(pageHeight);
-				Plugin.SetImageQuality(20);
+				Plugin.SetImageQuality(PluginSettings.ImageQuality);
 				Plugin.SetContrast(contrast);
 				Plugin.SetPaperSource(paperSource);
 
@@ -876,12 +876,12 @@ namespace midaTra.Plugins.AntiPaper
 				return;
 			}
 
-			// Check if the zoom is in the predefined zoom combobox options
-			bool isPredefinedZoomValue = zoomValue >= 1 && zoomValue % 1 == 0;
 			// These are the zoom factors behind combo indexes 1 to 6, so list position i maps to
 			// combo index i + 1. For example, a factor of 4 sits at position 3 and selects index 4
 			// (400%).
 			List<int> predefinedZoomValues = new List<int>() { 1, 2, 3, 4, 8, 16 };
+			// Check if the zoom is in the predefined zoom combobox options
+			bool isPredefinedZoomValue = zoomValue % 1 == 0 && predefinedZoomValues.Contains((int)zoomValue);
 
 			if (zoomIntValue != 0 && !isPredefinedZoomValue)
 			{
@@ -1075,9 +1075,10 @@ namespace midaTra.Plugins.AntiPaper
 			}
 			catch (Exception ex)
 			{
-				if (OnError != null)
+				// The parameter is used, as the field is not yet assigned when an early check throws.
+				if (onError != null)
 				{
-					OnError(ex.ToString());
+					onError(ex.ToString());
 				}
 
 				initResult.ErrorMessage = LocalizationManager.GetMessage("ERROR_FAILED_INITIALIZING_PLUGIN");
