@@ -13,7 +13,7 @@ namespace midaTra.Tray
     {
         const string MenuItemNameStart = "miStart";
         const string MenuItemNameStop = "miStop";
-        const string MenuItemNameRestart = "miStop";
+        const string MenuItemNameRestart = "miRestart";
         const string MenuItemNameHistory = "miHistory";
         const string MenuItemNameExit = "miExit";
 

@@ -181,6 +181,7 @@ namespace midaTra.Tray
             }
             catch (Exception ex)
             {
+                operationLogger.LogError(ex.ToString());
                 return false;
             }
         }

@@ -33,19 +33,21 @@ namespace midaTra.Tray.MessageContainers
             // A capacity of 0 disables the history entirely.
             if (MessageCount == 0) return;
 
-            // CleanMessages sets the list to null, so it is recreated here on the next message.
-            if (Messages == null)
-                Messages = new ThreadSafeMessageList<string>();
+            // CleanMessages sets the list to null, so it is recreated here on the next message. The
+            // list is read once, so a CleanMessages on another thread cannot null it midway.
+            var messages = Messages;
+            if (messages == null)
+                Messages = messages = new ThreadSafeMessageList<string>();
 
             // Trims from the end until one slot is free. With capacity 3 and 3 entries, index 2 is
             // removed, and the insert below brings the count back to 3.
-            if (Messages.Count >= MessageCount)
+            if (messages.Count >= MessageCount)
             {
-                for (; Messages.Count >= MessageCount; )
-                    Messages.TryRemoveAt(MessageCount - 1);
+                for (; messages.Count >= MessageCount; )
+                    messages.TryRemoveAt(MessageCount - 1);
             }
 
-            Messages.Insert(0, "[" + DateTime.Now.ToString() + "] " + message);
+            messages.Insert(0, "[" + DateTime.Now.ToString() + "] " + message);
 
             if (OnMessagesChanged != null)
                 OnMessagesChanged(GetMessages());
@@ -56,10 +58,11 @@ namespace midaTra.Tray.MessageContainers
         /// </summary>
         public List<string> GetMessages()
         {
-            if (Messages == null)
+            var messages = Messages;
+            if (messages == null)
                 return null;
             
-            return Messages.ToList();
+            return messages.ToList();
         }
 
         public void CleanMessages()
