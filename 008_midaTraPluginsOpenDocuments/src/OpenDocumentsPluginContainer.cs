@@ -224,20 +224,21 @@ namespace midaTra.Plugins.OpenDocuments
                     {
                         CurrentType = null;
                     }
+                    //освободим менеджер объектов плагина
+                    if (CurrentObject != null)
+                    {
+                        // Drops the runtime callable wrapper's reference so the COM component can
+                        // be released. This comes before the host is notified below, so a
+                        // throwing notification cannot keep it.
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(CurrentObject);
+                        CurrentObject = null;
+                    }
                     DetachPluginEvent();
                     // Short pause between detaching events and raising the uninitialized
                     // notification.
                     Thread.Sleep(50);
                     OnPluginUnInitialized();
                     DetachPluginUnInitialized();
-                    //освободим менеджер объектов плагина
-                    if (CurrentObject != null)
-                    {
-                        // Drops the runtime callable wrapper's reference so the COM component can
-                        // be released.
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(CurrentObject);
-                        CurrentObject = null;
-                    }
                     // Would throw if Initialize failed before it was created; the catch below
                     // swallows that.
                     LocalizationManager.Dispose();
