@@ -1,7 +1,8 @@
 // The signing control's interop type, embedded in this assembly like the delegates in
-// DataCache.cs, with only the members the plugin uses. No file gives the control's interface
-// identifier or its dispatch ids, and no signing control can be reached here, so neither can be
-// checked: the Guid below is unverified, and calls go through IDispatch by member name.
+// _IScriptableControlEvents_EventHandlers.cs, with only the members the plugin uses. No file
+// gives the control's interface identifier or its dispatch ids, and no signing control can be
+// reached here, so neither can be checked: the Guid below is unverified, and calls go through
+// IDispatch by member name.
 namespace comLib
 {
     using System.Runtime.CompilerServices;
