@@ -18,7 +18,7 @@ namespace midaTra.Tray
         const string MenuItemNameExit = "miExit";
 
         ToolStripMenuItem miStart;
-        ToolStripMenuItem miSop;
+        ToolStripMenuItem miStop;
         ToolStripMenuItem miRestart;
         ToolStripMenuItem miHistory;
         ToolStripMenuItem miExit;
@@ -48,7 +48,7 @@ namespace midaTra.Tray
             // Items that have not been created yet are skipped by the null check in
             // ChangeMenuItemText.
             ChangeMenuItemText(miStart, LocalizationManager.GetMessage("CaptionButtonStart"));
-            ChangeMenuItemText(miSop, LocalizationManager.GetMessage("CaptionButtonStop"));
+            ChangeMenuItemText(miStop, LocalizationManager.GetMessage("CaptionButtonStop"));
             ChangeMenuItemText(miRestart, LocalizationManager.GetMessage("CaptionButtonRestart"));
             ChangeMenuItemText(miHistory, LocalizationManager.GetMessage("CaptionButtonHistory"));
             ChangeMenuItemText(miExit, LocalizationManager.GetMessage("CaptionButtonExit"));   
@@ -88,8 +88,8 @@ namespace midaTra.Tray
             {
                 OnClosedClick();
 
-                foreach (var eventTest in OnClosedClick.GetInvocationList())
-                    OnClosedClick -= eventTest as ClosedClick;
+                foreach (var handler in OnClosedClick.GetInvocationList())
+                    OnClosedClick -= handler as ClosedClick;
             }
         }
 
@@ -102,7 +102,7 @@ namespace midaTra.Tray
             Menu = new ContextMenuStrip();
 
             AddMenuItem(ref miStart, MenuItemNameStart, LocalizationManager.GetMessage("CaptionButtonStart"), new EventHandler(Start_Click), Properties.Resources.Start);
-            AddMenuItem(ref miSop, MenuItemNameStop, LocalizationManager.GetMessage("CaptionButtonStop"), new EventHandler(Stop_Click), Properties.Resources.Stop);
+            AddMenuItem(ref miStop, MenuItemNameStop, LocalizationManager.GetMessage("CaptionButtonStop"), new EventHandler(Stop_Click), Properties.Resources.Stop);
             AddMenuItem(ref miRestart, MenuItemNameRestart, LocalizationManager.GetMessage("CaptionButtonRestart"), new EventHandler(Restart_Click), Properties.Resources.Restart);
             AddMenuItem(ref miHistory, MenuItemNameHistory, LocalizationManager.GetMessage("CaptionButtonHistory"), new EventHandler(History_Click), Properties.Resources.History);
             AddSeparator();

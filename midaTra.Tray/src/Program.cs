@@ -45,10 +45,10 @@ namespace midaTra.Tray
 
                 // A named mutex keyed by ApplicationId allows one instance. WaitOne(0) tests
                 // without blocking. The using block keeps the mutex held through Application.Run.
-                using (var Mutex = new Mutex(false, applicationId.SettingValue))
+                using (var mutex = new Mutex(false, applicationId.SettingValue))
                 {
                     // Only one instance of midaTra allowed
-                    if (!Mutex.WaitOne(0, false))
+                    if (!mutex.WaitOne(0, false))
                     {
                         MessageBox.Show(LocalizationManager.GetMessage("ErrorApplicationInstanceAlreadyRunning"));
                         return;

@@ -25,7 +25,7 @@ namespace midaTra.Tray
             MessageContainer = messageContainer;
             // Both subscriptions are removed in Dispose. The static language event would otherwise
             // keep the form reachable.
-            MessageContainer.OnMessagesChanged += OperationLogger_OnMessagesChanged;
+            MessageContainer.OnMessagesChanged += MessageContainer_OnMessagesChanged;
             LocalizationManager.OnLanguageChanged += LocalizationManager_OnLanguageChanged;
         }
 
@@ -50,7 +50,7 @@ namespace midaTra.Tray
         /// May be raised off the UI thread, so the update is marshalled with Invoke. Changes
         /// arriving before the handle exists are dropped, and Load then reads the full list.
         /// </summary>
-        void OperationLogger_OnMessagesChanged(List<string> messages)
+        void MessageContainer_OnMessagesChanged(List<string> messages)
         {
             var historyText = GenerateHistoryText(messages);
 
@@ -120,7 +120,7 @@ namespace midaTra.Tray
 
             if (disposing)
             {
-                MessageContainer.OnMessagesChanged -= OperationLogger_OnMessagesChanged;
+                MessageContainer.OnMessagesChanged -= MessageContainer_OnMessagesChanged;
                 LocalizationManager.OnLanguageChanged -= LocalizationManager_OnLanguageChanged;
 
                 if (components != null)

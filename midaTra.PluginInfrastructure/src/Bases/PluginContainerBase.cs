@@ -199,9 +199,9 @@ namespace midaTra.PluginInfrastructure.Bases
                 {
                     // Conversion goes through the invariant-culture text form, so "1.5" parses as
                     // 1.5 for double on any locale.
-                    var invarMeth = param.ParameterValue.ToString();
+                    var invariantText = param.ParameterValue.ToString();
                     retVal.Parameter = (T)System.ComponentModel.TypeDescriptor.GetConverter(typeof(T)).
-                        ConvertFromInvariantString(invarMeth);
+                        ConvertFromInvariantString(invariantText);
                 }
                 catch
                 {

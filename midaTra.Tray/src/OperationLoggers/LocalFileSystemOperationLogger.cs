@@ -11,7 +11,7 @@ namespace midaTra.Tray.OperationLoggers
     public class LocalFileSystemOperationLogger : IOperationLogger
     {
         string ApplicationFolderName = "PELDERIA/midaTra";
-        string LogFilePath = "operation-log.log";
+        string LogFileName = "operation-log.log";
 
         public void LogError(string error)
         {
@@ -37,7 +37,7 @@ namespace midaTra.Tray.OperationLoggers
             if (!Directory.Exists(path))
                 Directory.CreateDirectory(path);
 
-            return Path.Combine(path, LogFilePath);
+            return Path.Combine(path, LogFileName);
         }
 
     }

@@ -295,11 +295,11 @@ namespace midaTra.Core.Helpers
                 // success with no result.
                 if (request.CallType == CallTypes.InvokeMethod)
                 {
-                    PluginMethodCallRequst methodCallRequst = new PluginMethodCallRequst();
-                    methodCallRequst.MethodName = request.ProcedureName;
-                    methodCallRequst.MethodParameters = this.ParseProcedureParameters(request.ProcedureParameters);
+                    PluginMethodCallRequst methodCallRequest = new PluginMethodCallRequst();
+                    methodCallRequest.MethodName = request.ProcedureName;
+                    methodCallRequest.MethodParameters = this.ParseProcedureParameters(request.ProcedureParameters);
 
-                    var methodCallResponse = InitializedPlugin.CallMethod(methodCallRequst);
+                    var methodCallResponse = InitializedPlugin.CallMethod(methodCallRequest);
                     
                     if (methodCallResponse.IsSuccess)
                     {

@@ -44,15 +44,15 @@ namespace midaTra.Core.Helpers
         /// </summary>
         private static FileStream TryReadFile(string filePath)
         {
-            FileStream championshipsDataStream = null;
+            FileStream fileStream = null;
 
             try
             {
-                championshipsDataStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
+                fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
             }
             catch { }
 
-            return championshipsDataStream;
+            return fileStream;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace midaTra.Core.Security
         /// Manifest resource name, so it must match the embedded file's namespace-qualified name
         /// exactly.
         /// </summary>
-        private string _certificatePath = "midaTra.Core.Security.midaTraCertificate.pfx";
+        private string _certificateResourceName = "midaTra.Core.Security.midaTraCertificate.pfx";
         /// <summary>
         /// Stored Base64-encoded; GetCertificate decodes it to UTF-8 text before use.
         /// </summary>
@@ -91,7 +91,7 @@ namespace midaTra.Core.Security
         /// <returns>Certificate</returns>
         public X509Certificate2 GetCertificate()
         {
-            Stream certificateStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(_certificatePath);
+            Stream certificateStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(_certificateResourceName);
             if (certificateStream == null)
                 throw new Exception("Certificate not found");
 

@@ -47,11 +47,7 @@ namespace midaTra.PluginInfrastructure.Helpers
         public const string ERROR_REQUIRED_PARAMETER_NOT_PASSED = "ErrorRequiredParameterNotPassed";
         public const string ERROR_PARAMETER_PARSING_FAILED = "ErrorParameterParsingFailed";
         public const string ERROR_REQUEST_NOT_ALLOWED = "ErrorRequestNotAllowed";
-        /// <summary>
-        /// The constant's name and its string value differ. The string value is the one that must
-        /// match the localization file.
-        /// </summary>
-        public const string ERROR_DEFAULT_LANGUAGE_NOT_DEFAULT = "ErrorDefaultLanguageNotDefined";
+        public const string ERROR_DEFAULT_LANGUAGE_NOT_DEFINED = "ErrorDefaultLanguageNotDefined";
         public const string ERROR_LOCALIZATION_FILE_NOT_FOUND = "ErrorLocalizationFileNotFound";
         public const string ERROR_LOCALIZATION_FILE_PATH_NOT_DEFINED = "ErrorLocalizationFilePathNotDefined";
         public const string ERROR_LOCALIZATION_FILE_FORMATTED_NOT_PROPERLY = "ErrorLocalizationFileFormattedNotProperly";

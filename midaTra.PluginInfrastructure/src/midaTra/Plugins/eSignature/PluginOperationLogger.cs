@@ -12,7 +12,7 @@ namespace midaTra.Plugins.eSignature
         private string Source;
 
         private string ApplicationFolderName = "FAS/midaTra";
-        private string LogFilePath = "operation-log.log";
+        private string LogFileName = "operation-log.log";
 
         public PluginOperationLogger(string logSource)
         {
@@ -55,7 +55,7 @@ namespace midaTra.Plugins.eSignature
                 Directory.CreateDirectory(logFolder);
             }
 
-            return Path.Combine(logFolder, this.LogFilePath);
+            return Path.Combine(logFolder, this.LogFileName);
         }
     }
 }
