@@ -271,7 +271,7 @@ namespace midaTra.Plugins.AntiPaper
 		/// </summary>
 		/// <param name="sender">The sender object</param>
 		/// <param name="e">The event handler argument</param>
-		private void cbSources_SelectedIndexChanged(object sender, EventArgs e)
+		private void cbPaperSources_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ChangePaperSource();
 		}
@@ -493,7 +493,7 @@ namespace midaTra.Plugins.AntiPaper
 				Plugin.SetPixelType(pixelType);
 				Plugin.SetResolution(resolution);
 				Plugin.SetPageWidth(pageWidth);
-				Plugin.SetPageHeigth(pageHeight);
+				Plugin.SetPageHeight(pageHeight);
 				Plugin.SetImageQuality(PluginSettings.ImageQuality);
 				Plugin.SetContrast(contrast);
 				Plugin.SetPaperSource(paperSource);
@@ -571,7 +571,7 @@ namespace midaTra.Plugins.AntiPaper
 		{
 			// A rotation of 270 degrees clockwise is the same as 90 degrees counter clockwise.
 			Plugin.Rotate(270);
-			RefresImagesInfo();
+			RefreshImagesInfo();
 
 			Plugin.Focus();
 		}
@@ -584,7 +584,7 @@ namespace midaTra.Plugins.AntiPaper
 		private void btnRotate90cw_Click(object sender, EventArgs e)
 		{
 			Plugin.Rotate(90);
-			RefresImagesInfo();
+			RefreshImagesInfo();
 
 			Plugin.Focus();
 		}
@@ -621,7 +621,7 @@ namespace midaTra.Plugins.AntiPaper
 			btnCrop.BackColor = SystemColors.Control;
 			btnDoCrop.Enabled = false;
 			Plugin.Crop();
-			RefresImagesInfo();
+			RefreshImagesInfo();
 
 			Plugin.Focus();
 		}
@@ -634,7 +634,7 @@ namespace midaTra.Plugins.AntiPaper
 		private void btnMoveUp_Click(object sender, EventArgs e)
 		{
 			Plugin.ShiftImage(-1);
-			RefresImagesInfo();
+			RefreshImagesInfo();
 
 			Plugin.Focus();
 		}
@@ -647,7 +647,7 @@ namespace midaTra.Plugins.AntiPaper
 		private void btnMoveDown_Click(object sender, EventArgs e)
 		{
 			Plugin.ShiftImage(1);
-			RefresImagesInfo();
+			RefreshImagesInfo();
 
 			Plugin.Focus();
 		}
@@ -660,7 +660,7 @@ namespace midaTra.Plugins.AntiPaper
 		private void btnDelete_Click(object sender, EventArgs e)
 		{
 			Plugin.DeleteImage(-1);
-			RefresImagesInfo();
+			RefreshImagesInfo();
 
 			Plugin.Focus();
 		}
@@ -1321,7 +1321,7 @@ namespace midaTra.Plugins.AntiPaper
 				}
 
 				// The items were cleared above, so setting this index raises
-				// cbSources_SelectedIndexChanged. That fills cbResolutions before the saved
+				// cbPaperSources_SelectedIndexChanged. That fills cbResolutions before the saved
 				// resolution is searched for below.
 				cbPaperSources.SelectedIndex = paperSourceIndex;
 			}
@@ -1473,7 +1473,7 @@ namespace midaTra.Plugins.AntiPaper
 		/// <summary>
 		/// This method refreshes the thumbnails
 		/// </summary>
-		private void RefresImagesInfo()
+		private void RefreshImagesInfo()
 		{
 			SyncThumbnails(false);
 		}
@@ -1871,7 +1871,7 @@ namespace midaTra.Plugins.AntiPaper
 
 					if (cbPaperSources != null && cbPaperSources.Items != null)
 					{
-						cbPaperSources.SelectedIndexChanged -= cbSources_SelectedIndexChanged;
+						cbPaperSources.SelectedIndexChanged -= cbPaperSources_SelectedIndexChanged;
 						cbPaperSources.SelectedItem = null;
 						if (cbPaperSources.Items != null)
 						{
@@ -2266,7 +2266,7 @@ namespace midaTra.Plugins.AntiPaper
 			this.cbPaperSources.Name = "cbPaperSources";
 			this.cbPaperSources.Size = new Size(230, 21);
 			this.cbPaperSources.TabIndex = 16;
-			this.cbPaperSources.SelectedIndexChanged += new EventHandler(this.cbSources_SelectedIndexChanged);
+			this.cbPaperSources.SelectedIndexChanged += new EventHandler(this.cbPaperSources_SelectedIndexChanged);
 			// 
 			// lblPaperSource
 			// 

@@ -59,24 +59,24 @@ namespace midaTra.Plugins.OpenDocuments
                 {
                     ///< инициализация локализации
 
-                    Dictionary<String, String> loc_dic = new Dictionary<String, String>();
+                    Dictionary<String, String> localizationMessages = new Dictionary<String, String>();
 
                     // Optional parameter; when absent, the localization manager is built from an
                     // empty dictionary.
-                    PluginParameter loc = request.InitializeParameters.Find(ip => ip.ParameterName == "LocalizationMessages");
-                    if (loc != null)
+                    PluginParameter localizationParameter = request.InitializeParameters.Find(ip => ip.ParameterName == "LocalizationMessages");
+                    if (localizationParameter != null)
                     {
                         // Any value that is not a string-to-string dictionary fails initialization
                         // instead of being ignored.
-                        if (loc.ParameterValue is Dictionary<String, String>)
-                            loc_dic = (Dictionary<String, String>)loc.ParameterValue;
+                        if (localizationParameter.ParameterValue is Dictionary<String, String>)
+                            localizationMessages = (Dictionary<String, String>)localizationParameter.ParameterValue;
                         else
                             throw new PluginException(GetParameterParseFailMessage("LocalizationMessages"));
                     }
 
                     // Must be created before the COM lookup so its failure messages can be
                     // localized.
-                    LocalizationManager = new PluginLocalizationManager(loc_dic);
+                    LocalizationManager = new PluginLocalizationManager(localizationMessages);
 
                     String progID = "SharePoint.OpenDocuments";
                     // Returns null rather than throwing when the ProgID is not registered on this

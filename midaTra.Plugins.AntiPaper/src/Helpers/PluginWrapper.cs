@@ -285,7 +285,7 @@ namespace midaTra.Plugins.AntiPaper.Helpers
             Plugin.set_pageWidth(ref vcl_param);
         }
 
-        public void SetPageHeigth(double pageHeight)
+        public void SetPageHeight(double pageHeight)
         {
             object vcl_param = (object) pageHeight; 
             Plugin.set_pageHeight(ref vcl_param);
