@@ -865,7 +865,7 @@ namespace midaTra.Plugins.AntiPaper
 			}
 
 			// GetZoom returns a factor, and the combo stores percent. A factor of 1.5 becomes 150.
-			double zoomValue = Convert.ToDouble(Plugin.GetZoom());
+			double zoomValue = Plugin.GetZoom();
 			int zoomIntValue = Convert.ToInt32(zoomValue * 100);
 
 			// If the combo already shows this percent, nothing is reselected. This keeps a custom
@@ -967,9 +967,9 @@ namespace midaTra.Plugins.AntiPaper
 		{
 			StopLoading();
 
-			// When the paper source id is above 1 and no pages arrive, the user is told to check
-			// the device. With source ids of 1 or less, an empty scan passes silently.
-			if (Plugin.GetPaperSource() > 1 && e.NumberOfScannedPages == 0)
+			// When the paper source id is above the flatbed's and no pages arrive, the user is told
+			// to check the device. At the flatbed's id or below, an empty scan passes silently.
+			if (Plugin.GetPaperSource() > (int)PaperSourceTypes.Flatbed && e.NumberOfScannedPages == 0)
 			{
 				// If option AutoFeed is used and no page is acquired, then show error
 				ShowError(LocalizationManager.GetMessage("ERROR_NO_IMAGES_SCANNED_CHECK_DEVICE"));
@@ -1118,13 +1118,13 @@ namespace midaTra.Plugins.AntiPaper
 			// hold 100 to 1600 percent. Index 7 is a single custom slot that Plugin_OnZoomChanged
 			// adds or replaces. That handler's index arithmetic and its Items.Count == 7 test
 			// depend on this order.
-			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = (double)0, ZoomName = LocalizationManager.GetMessage("CAPTION_ZOOM_FIT_PAGE") });
-			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = (double)100, ZoomName = "100%" });
-			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = (double)200, ZoomName = "200%" });
-			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = (double)300, ZoomName = "300%" });
-			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = (double)400, ZoomName = "400%" });
-			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = (double)800, ZoomName = "800%" });
-			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = (double)1600, ZoomName = "1600%" });
+			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = 0, ZoomName = LocalizationManager.GetMessage("CAPTION_ZOOM_FIT_PAGE") });
+			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = 100, ZoomName = "100%" });
+			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = 200, ZoomName = "200%" });
+			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = 300, ZoomName = "300%" });
+			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = 400, ZoomName = "400%" });
+			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = 800, ZoomName = "800%" });
+			predefinedZoomValues.Add(new ZoomInfo() { ZoomValue = 1600, ZoomName = "1600%" });
 
 			cbZoom.Items.AddRange(predefinedZoomValues.ToArray());
 
@@ -1611,7 +1611,7 @@ namespace midaTra.Plugins.AntiPaper
 		private string GenerateUploadUrl()
 		{
 			// Get the type of the file user wants to upload
-			int fileType = rbMain.Checked ? 1 : 2;
+			int fileType = (int)(rbMain.Checked ? FileTypes.Main : FileTypes.Attachment);
 
 			string fileName = txtName.Text;
 			string fileComment = txtComment.Text;

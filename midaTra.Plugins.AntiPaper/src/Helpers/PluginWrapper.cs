@@ -180,7 +180,7 @@ namespace midaTra.Plugins.AntiPaper.Helpers
 
             Plugin.getDevices();
             // deviceCount is parsed through its string form, so any boxed numeric type works.
-            int n = int.Parse(((object)Plugin.deviceCount).ToString());
+            int n = int.Parse(Plugin.deviceCount.ToString());
 
             for (int i = 0; i < n; i++)
             {
@@ -227,110 +227,110 @@ namespace midaTra.Plugins.AntiPaper.Helpers
 
         public void SetAutoCompress(bool autoCompress)
         {
-            object vcl_param = (object) autoCompress; 
-            Plugin.set_autoCompress(ref vcl_param);
+            object value = autoCompress;
+            Plugin.set_autoCompress(ref value);
         }
 
         public void SetAutoCompressInBackground(bool autoCompressInBackground)
         {
-            object vcl_param = (object) autoCompressInBackground; 
-            Plugin.set_autoCompressInBackground(ref vcl_param);
+            object value = autoCompressInBackground;
+            Plugin.set_autoCompressInBackground(ref value);
         }
 
         public void SetAutoPause(bool autoPause)
         {
-            object vcl_param = (object) autoPause; 
-            Plugin.set_autoPause(ref vcl_param);
+            object value = autoPause;
+            Plugin.set_autoPause(ref value);
         }
 
         public void SetThumbnailSize(int thumbnailSize)
         {
-            object vcl_param = (object) thumbnailSize; 
-            Plugin.set_thumbnailSize(ref vcl_param);
+            object value = thumbnailSize;
+            Plugin.set_thumbnailSize(ref value);
         }
 
         public void SetImageQuality(int imageQuality)
         {
-            object vcl_param = (object) imageQuality; 
-            Plugin.set_imageQuality(ref vcl_param);
+            object value = imageQuality;
+            Plugin.set_imageQuality(ref value);
         }
 
         public void SetUploadRetryCount(int uploadRetryCount)
         {
-            object vcl_param = (object) uploadRetryCount; 
-            Plugin.set_uploadRetryCount(ref vcl_param);
+            object value = uploadRetryCount;
+            Plugin.set_uploadRetryCount(ref value);
         }
 
         public void SetZoom(double zoom)
         {
-            object vcl_param = (object) zoom; 
-            Plugin.set_zoom(ref vcl_param);
+            object value = zoom;
+            Plugin.set_zoom(ref value);
         }
 
         public void SetPixelType(int pixelType)
         {
-            object vcl_param = (object) pixelType; 
-            Plugin.set_pixelType(ref vcl_param);
+            object value = pixelType;
+            Plugin.set_pixelType(ref value);
         }
 
         public void SetResolution(int resolution)
         {
-            object vcl_param = (object) resolution; 
-            Plugin.set_resolution(ref vcl_param);
+            object value = resolution;
+            Plugin.set_resolution(ref value);
         }
 
         public void SetPageWidth(double pageWidth)
         {
-            object vcl_param = (object) pageWidth; 
-            Plugin.set_pageWidth(ref vcl_param);
+            object value = pageWidth;
+            Plugin.set_pageWidth(ref value);
         }
 
         public void SetPageHeight(double pageHeight)
         {
-            object vcl_param = (object) pageHeight; 
-            Plugin.set_pageHeight(ref vcl_param);
+            object value = pageHeight;
+            Plugin.set_pageHeight(ref value);
         }
 
         public void SetContrast(int contrast)
         {
-            object vcl_param = (object) contrast; 
-            Plugin.set_contrast(ref vcl_param);
+            object value = contrast;
+            Plugin.set_contrast(ref value);
         }
 
         public void SetPaperSource(int paperSource)
         {
-            object vcl_param = (object) paperSource; 
-            Plugin.set_paperSource(ref vcl_param);
+            object value = paperSource;
+            Plugin.set_paperSource(ref value);
         }
 
         public void SetZoomTool(bool zoomTool)
         {
-            object vcl_param = (object) zoomTool; 
-            Plugin.set_zoomTool(ref vcl_param);
+            object value = zoomTool;
+            Plugin.set_zoomTool(ref value);
         }
 
         public void SetPanTool(bool panTool)
         {
-            object vcl_param = (object) panTool; 
-            Plugin.set_panTool(ref vcl_param);
+            object value = panTool;
+            Plugin.set_panTool(ref value);
         }
 
         public void SetCropTool(bool cropTool)
         {
-            object vcl_param = (object) cropTool; 
-            Plugin.set_cropTool(ref vcl_param);
+            object value = cropTool;
+            Plugin.set_cropTool(ref value);
         }
 
         public void SetDriverModel(int driverModel)
         {
-            object vcl_param = (object) driverModel; 
-            Plugin.set_driverModel(ref vcl_param);
+            object value = driverModel;
+            Plugin.set_driverModel(ref value);
         }
 
         public void SetDeviceIndex(int deviceIndex)
         {
-            object vcl_param = (object) deviceIndex; 
-            Plugin.set_deviceIndex(ref vcl_param);
+            object value = deviceIndex;
+            Plugin.set_deviceIndex(ref value);
         }
         #endregion
 
@@ -366,10 +366,10 @@ namespace midaTra.Plugins.AntiPaper.Helpers
 
         public void SetFilter(string format, int pixelType, int filter)
         {
-            object vcl_param = (object) format; 
-            object vcl_param_ = (object) pixelType; 
-            object vcl_param__ = (object) filter; 
-            Plugin.setFilter(ref vcl_param, ref vcl_param_, ref vcl_param__); 
+            object formatValue = format;
+            object pixelTypeValue = pixelType;
+            object filterValue = filter;
+            Plugin.setFilter(ref formatValue, ref pixelTypeValue, ref filterValue);
         }
 
         public void Focus()
@@ -384,8 +384,8 @@ namespace midaTra.Plugins.AntiPaper.Helpers
 
         public string GetThumbnailUrl(int index)
         {
-            object vcl_param = (object) index; 
-            return (string)Plugin.getThumbnailUrl(ref vcl_param);
+            object value = index;
+            return (string)Plugin.getThumbnailUrl(ref value);
         }
 
         public void Crop()
@@ -395,14 +395,14 @@ namespace midaTra.Plugins.AntiPaper.Helpers
 
         public void Rotate(int degree)
         {
-            object vcl_param = (object) degree; 
-            Plugin.rotate(ref vcl_param);
+            object value = degree;
+            Plugin.rotate(ref value);
         }
 
         public void ShiftImage(int direction)
         {
-            object vcl_param = (object) direction; 
-            Plugin.shiftImage(ref vcl_param); 
+            object value = direction;
+            Plugin.shiftImage(ref value);
         }
 
         /// <summary>
@@ -410,18 +410,18 @@ namespace midaTra.Plugins.AntiPaper.Helpers
         /// </summary>
         public void DeleteImage(int index = -1)
         {
-            object vcl_param = null;
+            object value = null;
 
             if (index != -1)
-                vcl_param = (object) index;
+                value = index;
 
-            Plugin.deleteImage(ref vcl_param);
+            Plugin.deleteImage(ref value);
         }
 
         public void SelectImage(int index)
         {
-            object vcl_param = (object) index; 
-            Plugin.selectImage(ref vcl_param);
+            object value = index;
+            Plugin.selectImage(ref value);
         }
 
         public void SelectPreviousImage()
@@ -441,8 +441,8 @@ namespace midaTra.Plugins.AntiPaper.Helpers
 
         public void Upload(string url)
         {
-            object vcl_param = (object) url;
-            Plugin.uploadSimple(ref vcl_param);
+            object value = url;
+            Plugin.uploadSimple(ref value);
         }
         #endregion
 
@@ -554,7 +554,7 @@ namespace midaTra.Plugins.AntiPaper.Helpers
         public void Dispose()
         {
             Dispose(true);
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
         }
 
         ~PluginWrapper()
