@@ -93,7 +93,7 @@ namespace midaTra.Plugins.eSignature
 
         public override PluginInitializeResponse Initialize(PluginInitializeRequest request)
         {
-            var response = StandardWrapper<PluginInitializeResponse>(() =>
+            return StandardWrapper<PluginInitializeResponse>(() =>
             {
                 try
                 {
@@ -115,8 +115,7 @@ namespace midaTra.Plugins.eSignature
 
                     // Create eSignature COM control class
                     Type comControlType = Type.GetTypeFromCLSID(new Guid("501609cc-cd40-441f-b1c0-f05409d13bef"));
-                    ScriptableControl eSignatureControl = (ScriptableControl)Activator.CreateInstance(comControlType);
-                    eSignatureControlClass = eSignatureControl;
+                    eSignatureControlClass = (ScriptableControl)Activator.CreateInstance(comControlType);
                 }
                 catch (PluginException exception)
                 {
@@ -174,13 +173,11 @@ namespace midaTra.Plugins.eSignature
                     throw new PluginException(LocalizationManager.GetMessage(Constants.ERROR_PLUGIN_VERSION_NOT_SUPPORTED));
                 }
             });
-
-            return response;
         }
 
         public override PluginMethodCallResponse CallMethod(PluginMethodCallRequst request)
         {
-            var response = StandardWrapper<PluginMethodCallResponse>(() =>
+            return StandardWrapper<PluginMethodCallResponse>(() =>
                 {
                     object result = null;
                     try
@@ -300,14 +297,12 @@ namespace midaTra.Plugins.eSignature
                     return result;
 
                 });
-
-            return response;
         }
 
 
         public override PluginPropertySetResponse SetProperty(PluginPropertySetRequest request)
         {
-            var response = StandardWrapper<PluginPropertySetResponse>(() =>
+            return StandardWrapper<PluginPropertySetResponse>(() =>
             {
                 try
                 {
@@ -325,13 +320,11 @@ namespace midaTra.Plugins.eSignature
                     throw;
                 }
             });
-
-            return response;
         }
 
         public override PluginPropertyGetResponse GetProperty(PluginPropertyGetRequest request)
         {
-            var response = StandardWrapper<PluginPropertyGetResponse>(() =>
+            return StandardWrapper<PluginPropertyGetResponse>(() =>
             {
                 object result = null;
 
@@ -339,20 +332,17 @@ namespace midaTra.Plugins.eSignature
                 {
                     if (request.PropertyName == "showOnlyConnected")
                     {
-                        var showOnlyConnected = eSignatureControlClass.get_showOnlyConnected();
                         // Each known property returns directly from the lambda; result stays null
                         // only on the throwing path.
-                        return showOnlyConnected;
+                        return eSignatureControlClass.get_showOnlyConnected();
                     }
                     else if (request.PropertyName == "version")
                     {
-                        var version = eSignatureControlClass.version;
-                        return version;
+                        return eSignatureControlClass.version;
                     }
                     else if (request.PropertyName == "certificateCount")
                     {
-                        var certificateCount = eSignatureControlClass.certificateCount;
-                        return certificateCount;
+                        return eSignatureControlClass.certificateCount;
                     }
                     else
                     {
@@ -367,13 +357,11 @@ namespace midaTra.Plugins.eSignature
 
                 return result;
             });
-
-            return response;
         }
 
         public override PluginEventSubscribeResponse SubscribeOnEvent(PluginEventSubscribeRequest request)
         {
-            var response = StandardWrapper<PluginEventSubscribeResponse>(() =>
+            return StandardWrapper<PluginEventSubscribeResponse>(() =>
             {
                 switch (request.EventName)
                 {
@@ -396,13 +384,11 @@ namespace midaTra.Plugins.eSignature
                         }
                 }
             });
-
-            return response;
         }
 
         public override PluginEventUnsubscribeResponse UnsubscribeFromEvent(PluginEventUnsubscribeRequest request)
         {
-            var response = StandardWrapper<PluginEventUnsubscribeResponse>(() =>
+            return StandardWrapper<PluginEventUnsubscribeResponse>(() =>
             {
 
                 switch (request.EventName)
@@ -426,18 +412,14 @@ namespace midaTra.Plugins.eSignature
                         }
                 }
             });
-
-            return response;
         }
 
         public override PluginFinalizeReponse Finalize(PluginFinalizeRequest request)
         {
-            var response = StandardWrapper<PluginFinalizeReponse>(() =>
+            return StandardWrapper<PluginFinalizeReponse>(() =>
                 {
                     this.CleanUp();
                 });
-
-            return response;
         }
 
         #endregion
