@@ -120,11 +120,11 @@ namespace midaTra.Tray
             ToolStripMenuItem MenuItemStart = null;
             ToolStripMenuItem MenuItemStop = null;
 
-            foreach (object item in Menu.Items)
+            foreach (ToolStripItem item in Menu.Items)
             {
                 if (item is ToolStripMenuItem)
                 {
-                    if (((ToolStripMenuItem)item).Name == MenuItemNameStart)
+                    if (item.Name == MenuItemNameStart)
                     {
                         MenuItemStart = item as ToolStripMenuItem;
 
@@ -132,7 +132,7 @@ namespace midaTra.Tray
                             break;
                     }
 
-                    if (((ToolStripMenuItem)item).Name == MenuItemNameStop)
+                    if (item.Name == MenuItemNameStop)
                     {
                         MenuItemStop = item as ToolStripMenuItem;
 

@@ -175,9 +175,7 @@ namespace midaTra.Tray
 
             try
             {
-                bool endResult = Start();
-
-                return endResult;
+                return Start();
             }
             catch (Exception ex)
             {
@@ -205,9 +203,7 @@ namespace midaTra.Tray
             launcher.OnServerStarted += new Core.Launcher.ServerStarted(launcher_OnServerStarted);
             launcher.OnServerStopped += new Core.Launcher.ServerStopped(launcher_OnServerStopped);
 
-            bool result = launcher.Run();
-
-            return result;
+            return launcher.Run();
         }
 
         void Stop()

@@ -41,10 +41,6 @@ namespace midaTra.Core.Security
                     result = true;
                 }
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 // Close the store.
